@@ -60,30 +60,30 @@ public class OverallTune : MonoBehaviour
     {
         // GameObject.Find only sees active objects by name. A missing name returns null and throws
         // here, every frame.
-        tune1 = GameObject.Find(stringFret1).GetComponent<ColourChanger>().myTune;
-        tune2 = GameObject.Find(stringFret2).GetComponent<ColourChanger>().myTune;
-        tune3 = GameObject.Find(stringFret3).GetComponent<ColourChanger>().myTune;
-        tune4 = GameObject.Find(stringFret4).GetComponent<ColourChanger>().myTune;
-        tune5 = GameObject.Find(stringFret5).GetComponent<ColourChanger>().myTune;
-        tune6 = GameObject.Find(stringFret6).GetComponent<ColourChanger>().myTune;
-        tune7 = GameObject.Find(stringFret7).GetComponent<ColourChanger>().myTune;
+        tune1 = GameObject.Find(stringFret1).GetComponent<ColourChanger3>().myTune;
+        tune2 = GameObject.Find(stringFret2).GetComponent<ColourChanger3>().myTune;
+        tune3 = GameObject.Find(stringFret3).GetComponent<ColourChanger3>().myTune;
+        tune4 = GameObject.Find(stringFret4).GetComponent<ColourChanger3>().myTune;
+        tune5 = GameObject.Find(stringFret5).GetComponent<ColourChanger3>().myTune;
+        tune6 = GameObject.Find(stringFret6).GetComponent<ColourChanger3>().myTune;
+        tune7 = GameObject.Find(stringFret7).GetComponent<ColourChanger3>().myTune;
 
 
-        pluck1 = GameObject.Find(stringFret1).GetComponent<ColourChanger>().pluckOn;
-        pluck2 = GameObject.Find(stringFret2).GetComponent<ColourChanger>().pluckOn;
-        pluck3 = GameObject.Find(stringFret3).GetComponent<ColourChanger>().pluckOn;
-        pluck4 = GameObject.Find(stringFret4).GetComponent<ColourChanger>().pluckOn;
-        pluck5 = GameObject.Find(stringFret5).GetComponent<ColourChanger>().pluckOn;
-        pluck6 = GameObject.Find(stringFret6).GetComponent<ColourChanger>().pluckOn;
-        pluck7 = GameObject.Find(stringFret7).GetComponent<ColourChanger>().pluckOn;
+        pluck1 = GameObject.Find(stringFret1).GetComponent<ColourChanger3>().pluckOn;
+        pluck2 = GameObject.Find(stringFret2).GetComponent<ColourChanger3>().pluckOn;
+        pluck3 = GameObject.Find(stringFret3).GetComponent<ColourChanger3>().pluckOn;
+        pluck4 = GameObject.Find(stringFret4).GetComponent<ColourChanger3>().pluckOn;
+        pluck5 = GameObject.Find(stringFret5).GetComponent<ColourChanger3>().pluckOn;
+        pluck6 = GameObject.Find(stringFret6).GetComponent<ColourChanger3>().pluckOn;
+        pluck7 = GameObject.Find(stringFret7).GetComponent<ColourChanger3>().pluckOn;
 
-        myLock1 = GameObject.Find(stringFret1).GetComponent<ColourChanger>().lockTune;
-        myLock2 = GameObject.Find(stringFret2).GetComponent<ColourChanger>().lockTune;
-        myLock3 = GameObject.Find(stringFret3).GetComponent<ColourChanger>().lockTune;
-        myLock4 = GameObject.Find(stringFret4).GetComponent<ColourChanger>().lockTune;
-        myLock5 = GameObject.Find(stringFret5).GetComponent<ColourChanger>().lockTune;
-        myLock6 = GameObject.Find(stringFret6).GetComponent<ColourChanger>().lockTune;
-        myLock7 = GameObject.Find(stringFret7).GetComponent<ColourChanger>().lockTune;
+        myLock1 = GameObject.Find(stringFret1).GetComponent<ColourChanger3>().lockTune;
+        myLock2 = GameObject.Find(stringFret2).GetComponent<ColourChanger3>().lockTune;
+        myLock3 = GameObject.Find(stringFret3).GetComponent<ColourChanger3>().lockTune;
+        myLock4 = GameObject.Find(stringFret4).GetComponent<ColourChanger3>().lockTune;
+        myLock5 = GameObject.Find(stringFret5).GetComponent<ColourChanger3>().lockTune;
+        myLock6 = GameObject.Find(stringFret6).GetComponent<ColourChanger3>().lockTune;
+        myLock7 = GameObject.Find(stringFret7).GetComponent<ColourChanger3>().lockTune;
 
         // With nothing locked, the first fret whose tune equals its own target (6 for fret 1 down
         // to 0 for fret 7) sets the parameter. If none matches, the previous value stays.

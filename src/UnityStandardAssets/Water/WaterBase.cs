@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+namespace UnityStandardAssets.Water
+{
+    public class WaterBase : MonoBehaviour
+    {
+        public Material sharedMaterial;
+    }
+}
