@@ -14,6 +14,8 @@ namespace UnityEngine
         public string name { get; set; }
 
         public static implicit operator bool(Object obj) => obj != null;
+
+        public override string ToString() => name + " (" + GetType() + ")";
     }
 
     public class Component : Object

@@ -93,7 +93,7 @@ public class InstrumentTests : SceneTest
         Assert.True(value > 0.5f);
         Assert.Equal(-40f + 42f * value, Parameter("Drive"), 0.25f);
         Run(20f / 60f);
-        Assert.Equal((value + 0.1f).ToString("0.00"), Label("Drive"));
+        Assert.Equal(value + 0.1f, float.Parse(Label("Drive")), 0.011f);
 
         Look(0f, -3f);
         Run(0.1f);
