@@ -79,19 +79,22 @@ public class ColourChanger3 : MonoBehaviour, IGazeableObject
     public void Update() {
         if (timerOn) {
             timer += Time.deltaTime; 
-            // Past 2 s, isOn and lockTune flip on each frame the gaze continues. turnColor sets
-            // which colour remains after the gaze ends.
+            // Once a look, past 2 s: isOn and lockTune flip, rotateNow lets the knob turn and the
+            // timer stops. turnColor sets which colour remains after the gaze ends.
             if (timer > 2f && isOn==false){
                 turnColor = selectColor; 
                 lockTune = true; 
                 rotateNow = true; 
                 isOn = true; 
+                timerOn = false; 
 
           }
             else if (timer > 2f && isOn==true) {
                 turnColor = originalColor;
                 lockTune = false; 
+                rotateNow = true; 
                 isOn = false; 
+                timerOn = false; 
             } 
         }
     }

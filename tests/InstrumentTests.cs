@@ -64,7 +64,7 @@ public class InstrumentTests : SceneTest
         Assert.Equal(0f, Parameter("Pluck"));
         Assert.Equal(0f, Parameter("Tune"));
 
-        // Past 2 s the lock flips each frame while the look stays; this hold ends locked.
+        // A hold past 2 s locks the fret whatever its length; the next one unlocks it.
         ColourChanger3 third = GameObject.Find("Fret3").GetComponent<ColourChanger3>();
         Look(-4f, 3f);
         Run(2.5f);
@@ -73,6 +73,13 @@ public class InstrumentTests : SceneTest
         Assert.True(third.lockTune);
         Assert.Equal(1f, Parameter("Pluck"));
         Assert.Equal(4 * 0.083f, Parameter("Tune"));
+
+        ColourChanger3 fifth = GameObject.Find("Fret5").GetComponent<ColourChanger3>();
+        Run(2.5f + 1f / 60f);
+        Look(-4f, 3f);
+        Run(2.5f);
+        Assert.True(fifth.lockTune);
+        Assert.False(third.lockTune);
     }
 
     [Fact]
@@ -102,6 +109,11 @@ public class InstrumentTests : SceneTest
         Run(1f);
         Assert.Equal(label, Label("Drive"));
         Assert.Equal(angle, knob.transform.eulerAngles.z);
+
+        // Every look past 2 s turns the knob, the ones that deselect it too.
+        Look(3f, 3f);
+        Run(2.5f);
+        Assert.NotEqual(label, Label("Drive"));
     }
 
     [Fact]
