@@ -44,8 +44,8 @@ public class MyTimer : MonoBehaviour
         if (dB)
         {
             float fraction = Mathf.InverseLerp(0, 1, val * scaler);
-                float dB = Mathf.Lerp(-40, 2, fraction);
-                masterMixer.SetFloat(effect, dB);
+                float decibels = Mathf.Lerp(-40, 2, fraction);
+                masterMixer.SetFloat(effect, decibels);
         }else
         {
             masterMixer.SetFloat(effect, val * scaler);
@@ -81,8 +81,8 @@ public class MyTimer : MonoBehaviour
             if (dB)
             {
                 float fraction = Mathf.InverseLerp(0, 1, val * scaler);
-                float dB = Mathf.Lerp(-40, 2, fraction);
-                masterMixer.SetFloat(effect, dB);
+                float decibels = Mathf.Lerp(-40, 2, fraction);
+                masterMixer.SetFloat(effect, decibels);
             }
             else
             {
@@ -97,8 +97,8 @@ public class MyTimer : MonoBehaviour
             if (dB)
             {
                 float fraction = Mathf.InverseLerp(0, 1, val * scaler);
-                float dB = Mathf.Lerp(-40, 2, fraction);
-                masterMixer.SetFloat(effect, dB);
+                float decibels = Mathf.Lerp(-40, 2, fraction);
+                masterMixer.SetFloat(effect, decibels);
             }
             else
             {
